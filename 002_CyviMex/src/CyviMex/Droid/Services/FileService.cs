@@ -1,0 +1,15 @@
+using CyviMex.Sample.Interface;
+using System.IO;
+namespace CyviMex.Droid.Services
+{
+    /// <summary>
+    /// Returns a file's whole contents in one read, so memory use grows with file size.
+    /// </summary>
+    public class FileService : IFileService
+    {
+        public byte[] GetByte(string fileFullPath)
+        {
+            return File.ReadAllBytes(fileFullPath);
+        }
+    }
+}
