@@ -1,4 +1,3 @@
-using CyviMex.Models.Manager;
 using CyviMex.Sample.Komponents;
 using System;
 using System.Collections;

@@ -1,4 +1,3 @@
-using Rg.Plugins.Popup.Extensions;
 using CyviMex.Sample.Komponents;
 using System;
 using Xamarin.Forms;

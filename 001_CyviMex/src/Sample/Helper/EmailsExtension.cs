@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Plugin.HtmlLabel;
 using CyviMex.Sample.Model;
 using System.Collections.Generic;
 

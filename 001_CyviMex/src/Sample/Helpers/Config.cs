@@ -1,4 +1,3 @@
-using CyviMex.Helper.Utility;
 using CyviMex.Sample.Database;
 using System;
 using System.Collections.Generic;

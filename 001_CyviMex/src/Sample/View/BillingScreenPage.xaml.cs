@@ -13,7 +13,7 @@ namespace CyviMex.Sample.View
         /// does not resolve fails silently at runtime. Children appear top to bottom in the order
         /// they are added.
         /// </summary>
-        private View BuildBillingLayout()
+        private Xamarin.Forms.View BuildBillingLayout()
         {
             var pageContent = new StackLayout();
             // Hiding this root hides every section below it, whatever their own bindings say.

@@ -44,7 +44,7 @@ namespace CyviMex.Sample.View
                 {
                     if(BelbeLiaPage.notificationPage == "chat")
                     {
-                        NavigationHelper.ChangeMainPage(Model.Enums.en_Page.Messaging, false);
+                        NavigationHelper.ChangeMainPage(CyviMex.Model.Enums.en_Page.Messaging, false);
                         // Cleared after use so the page does not redirect to the same notification
                         // again.
                         BelbeLiaPage.notificationPage = null;
@@ -52,12 +52,12 @@ namespace CyviMex.Sample.View
                     else if (BelbeLiaPage.notificationPage == "email")
                     {
                         MessagesMenuTopPage.GoToPage = "Inbox";
-                        NavigationHelper.ChangeMainPage(Model.Enums.en_Page.Messaging, false);
+                        NavigationHelper.ChangeMainPage(CyviMex.Model.Enums.en_Page.Messaging, false);
                         BelbeLiaPage.notificationPage = null;
                     }
                     else if (BelbeLiaPage.notificationPage == "match")
                     {
-                        NavigationHelper.ChangeMainPage(Model.Enums.en_Page.Matches, false);
+                        NavigationHelper.ChangeMainPage(CyviMex.Model.Enums.en_Page.Matches, false);
                         BelbeLiaPage.notificationPage = null;
                     }
                 }
@@ -65,12 +65,12 @@ namespace CyviMex.Sample.View
                 {
                     await CachedObjects.PreloadData(true);
 
-                    NavigationHelper.ChangeMainPage(Model.Enums.en_Page.Home, true);
+                    NavigationHelper.ChangeMainPage(CyviMex.Model.Enums.en_Page.Home, true);
                 }
             }
             else if(!_viewModel.DateOfBirthVisible)
             {
-                NavigationHelper.ChangeMainPage(Model.Enums.en_Page.LogIn, false);
+                NavigationHelper.ChangeMainPage(CyviMex.Model.Enums.en_Page.LogIn, false);
             }
         }
 
@@ -98,7 +98,7 @@ namespace CyviMex.Sample.View
             // date is never read back. "/" is the current culture's date separator in both places.
             Helpers.Config.Set(Helpers.Config.en_Config.DateOfBirth,_viewModel.SelectedDate.Value.ToString("yyyy/MM/dd"));
 
-            NavigationHelper.ChangeMainPage(Model.Enums.en_Page.LogIn, false);
+            NavigationHelper.ChangeMainPage(CyviMex.Model.Enums.en_Page.LogIn, false);
         }
     }
 }

@@ -5,9 +5,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using MLToolkit.Forms.SwipeCardView.Core;
 using CyviMex.Helper;
-using CyviMex.Model.Component;
 using CyviMex.Model.Enums;
-using CyviMex.Model.User;
 using CyviMex.Sample.Services;
 using Xamarin.Forms;
 

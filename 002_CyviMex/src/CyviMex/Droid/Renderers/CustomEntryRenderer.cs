@@ -10,6 +10,8 @@ using CyviMex.Sample.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(CustomEntry), typeof(CyviMex.Droid.Renderers.CustomEntryRenderer))]
+
 namespace CyviMex.Droid.Renderers
 {
     public class CustomEntryRenderer : EntryRenderer

@@ -1,5 +1,6 @@
 using CyviMex.Sample.Interface;
 using System.IO;
+[assembly: Xamarin.Forms.Dependency(typeof(CyviMex.Droid.Services.FileService))]
 namespace CyviMex.Droid.Services
 {
     /// <summary>

@@ -4,6 +4,8 @@ using Android.Graphics;
 using CyviMex.Interface;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(Meltemex.Droid.Helper.ImageFile))]
+
 namespace Meltemex.Droid.Helper
 {
     public class ImageFile : IImageFile

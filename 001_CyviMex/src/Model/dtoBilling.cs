@@ -1,0 +1,14 @@
+namespace CyviMex.Model
+{
+    public class dtoBilling
+    {
+    }
+
+    public class dtoSubscriptionProduct
+    {
+    }
+
+    public class dtoSubscriptionPrices
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace CyviMex.Sample.Interface
+{
+    public interface IFileService
+    {
+        byte[] GetByte(string fileFullPath);
+    }
+}
