@@ -5,6 +5,8 @@ using Android.App;
 using Xamarin.Forms;
 
 Host.Launch<CyviMex.Droid.MainActivity>();
+// The Loader's start may still be preloading on another thread: give it a moment.
+System.Threading.Thread.Sleep(500);
 var page = Xamarin.Forms.Application.Current.MainPage;
 page = page.Navigation.ModalStack.LastOrDefault() ?? page;
 Console.WriteLine($"Page: {page.GetType().Name} \"{page.Title}\"");
