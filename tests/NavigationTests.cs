@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using CyviMex.Sample.Model;
 using CyviMex.Sample.Services;
 using CyviMex.Sample.View.Partial;
+using CyviMex.Sample.ViewModel;
 using CyviMex.ViewModel;
 using MLToolkit.Forms.SwipeCardView;
 using MLToolkit.Forms.SwipeCardView.Core;
@@ -14,8 +15,8 @@ namespace CyviMex.Tests
 {
     public class NavigationTests
     {
-        static Image FooterIcon(string name) =>
-            Find<Image>(Find<PageFooter>(MainPage), i => i.GestureRecognizers.OfType<TapGestureRecognizer>().Single().CommandParameter as string == name);
+        static Image FooterIcon(string name, PageFooter footer = null) =>
+            Find<Image>(footer ?? Find<PageFooter>(MainPage), i => i.GestureRecognizers.OfType<TapGestureRecognizer>().Single().CommandParameter as string == name);
 
         [Fact]
         public void FooterTaps_ChangeTheMainPage()
@@ -26,6 +27,11 @@ namespace CyviMex.Tests
                 Tap(FooterIcon(icon));
                 WaitFor(() => MainPage.Title == page);
             }
+
+            // The same footer over a page view model (BasePageViewModel).
+            var footer = new PageFooter { BindingContext = new BillingScreenViewModel(new ProfileBilling()) };
+            Tap(FooterIcon("matches", footer));
+            Assert.Equal("Matches", MainPage.Title);
         }
 
         [Fact]
