@@ -54,6 +54,21 @@ namespace Xamarin.Forms
             protected override void DisableTimer() { }
         }
 
+        /// <summary>The app's own file store (image cache) in a temporary folder.</summary>
+        private sealed class UserStore : IIsolatedStorageFile
+        {
+            private static readonly string root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "cyvimex-store");
+
+            private static string Full(string path) => System.IO.Path.Combine(root, path);
+
+            public Task CreateDirectoryAsync(string path) => Task.FromResult(System.IO.Directory.CreateDirectory(Full(path)));
+            public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(System.IO.Directory.Exists(Full(path)));
+            public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(System.IO.File.Exists(Full(path)));
+            public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(System.IO.File.GetLastWriteTimeUtc(Full(path))));
+            public Task<System.IO.Stream> OpenFileAsync(string path, System.IO.FileMode mode, System.IO.FileAccess access) => OpenFileAsync(path, mode, access, System.IO.FileShare.Read);
+            public Task<System.IO.Stream> OpenFileAsync(string path, System.IO.FileMode mode, System.IO.FileAccess access, System.IO.FileShare share) => Task.FromResult<System.IO.Stream>(new System.IO.FileStream(Full(path), mode, access, share));
+        }
+
         private sealed class PlatformServices : IPlatformServices
         {
             private static readonly HashSet<Timer> timers = new HashSet<Timer>();
@@ -97,7 +112,7 @@ namespace Xamarin.Forms
             public string GetMD5Hash(string input) => throw new NotImplementedException();
             public Color GetNamedColor(string name) => throw new NotImplementedException();
             public Task<System.IO.Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => throw new NotImplementedException();
-            public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotImplementedException();
+            public IIsolatedStorageFile GetUserStoreForApplication() => new UserStore();
             public void OpenUriAction(Uri uri) => throw new NotImplementedException();
             public void QuitApplication() => throw new NotImplementedException();
         }
