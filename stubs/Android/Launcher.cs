@@ -8,7 +8,7 @@ namespace Android.App
 {
     public static class Host
     {
-        public static Application Application { get; private set; }
+        private static Application application;
 
         public static Activity Current { get; private set; }
 
@@ -17,7 +17,7 @@ namespace Android.App
         {
             Close();
             var appType = typeof(TActivity).Assembly.GetTypes().First(t => t.IsDefined(typeof(ApplicationAttribute), false));
-            Application ??= (Application)Activator.CreateInstance(appType, IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+            application ??= (Application)Activator.CreateInstance(appType, IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
             var activity = new TActivity();
             Current = activity;
             activity.OnCreate(null);
