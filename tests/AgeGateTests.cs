@@ -72,11 +72,17 @@ namespace CyviMex.Tests
         }
 
         [Fact]
-        public void ImpossibleDate_GoesBackToTheLastGoodOne()
+        public void ImpossibleDate_GoesBackToTheLastGoodOne_OrStaysWhenNoneWasPicked()
         {
             var loader = LaunchFirstRun();
-            PickDate(loader, new DateTime(1990, 4, 5));
             var pickers = Pickers(loader);
+            Pick(pickers[2], "1990");
+            Pick(pickers[0], "February");
+            Pick(pickers[1], "30");
+            Assert.Equal(new[] { "February", "30", "1990" }, pickers.Select(p => (string)p.SelectedItem));
+            Assert.Null(((LoaderViewModel)loader.BindingContext).SelectedDate);
+
+            PickDate(loader, new DateTime(1990, 4, 5));
             Pick(pickers[1], "31");
             Assert.Equal(new[] { "April", "5", "1990" }, pickers.Select(p => (string)p.SelectedItem));
             Assert.Equal(new DateTime(1990, 4, 5), ((LoaderViewModel)loader.BindingContext).SelectedDate);

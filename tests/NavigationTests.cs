@@ -59,11 +59,38 @@ namespace CyviMex.Tests
             Assert.False(icon.IsVisible);
             viewModel.MyProfileVisible = true;
             Assert.True(icon.IsVisible);
+            Tap(icon);
 
             var opened = false;
             viewModel.OpenMyProfile = () => { opened = true; return Task.FromResult(true); };
             Tap(icon);
             Assert.True(opened);
+        }
+
+        class SectionNamed : SectionViewModel
+        {
+            string name;
+            public string Name { get => name; set => SetProperty(ref name, value); }
+        }
+
+        class PopupNamed : CyviMex.PopUp.ReportPopUpviewModel
+        {
+            string name;
+            public string Name { get => name; set => SetProperty(ref name, value); }
+        }
+
+        [Fact]
+        public void SetProperty_RefreshesBoundViews_InBothBindableBaseViewModels()
+        {
+            Launch("1990/01/01");
+            var section = new SectionNamed();
+            var popup = new PopupNamed();
+            var labels = new[] { new Xamarin.Forms.Label { BindingContext = section }, new Xamarin.Forms.Label { BindingContext = popup } };
+            foreach (var label in labels)
+                label.SetBinding(Xamarin.Forms.Label.TextProperty, "Name");
+            section.Name = "Giulia";
+            popup.Name = "Marco";
+            Assert.Equal(new[] { "Giulia", "Marco" }, labels.Select(l => l.Text));
         }
 
         [Fact]

@@ -267,17 +267,10 @@ namespace CyviMex.PopUp
         #endregion
 
         #region INotifyPropertyChanged implementation
-        public event PropertyChangedEventHandler PropertyChanged;
-
         protected void OnPropertyChanged([CallerMemberName] string propertyName = "")
         {
-            // Copying to a local means an unsubscribe between the null check and the call cannot
-            // leave a null delegate.
-            var changed = PropertyChanged;
-            if (changed == null)
-                return;
-
-            changed.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            // BindableObject's own PropertyChanged, the event that bindings listen to.
+            base.OnPropertyChanged(propertyName);
         }
         #endregion
         public event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged;

@@ -80,7 +80,7 @@ namespace CyviMex.ViewModel
 
         private async void MyProfileClicked()
         {
-            await OpenMyProfile?.Invoke();
+            await (OpenMyProfile?.Invoke() ?? Task.FromResult(false));
         }
         #endregion
 
@@ -115,11 +115,10 @@ namespace CyviMex.ViewModel
             return true;
         }
 
-        public event PropertyChangedEventHandler PropertyChanged;
         public event EventHandler<DataErrorsChangedEventArgs> ErrorsChanged;
 
         protected void OnPropertyChanged([CallerMemberName] string propertyName = "") =>
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            base.OnPropertyChanged(propertyName);
 
         protected void RaiseErrorsChanged(string propertyName) =>
             ErrorsChanged?.Invoke(this, new DataErrorsChangedEventArgs(propertyName));

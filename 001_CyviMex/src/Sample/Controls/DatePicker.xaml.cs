@@ -56,7 +56,7 @@ namespace CyviMex.Sample.Controls
 			null);
 		public static readonly BindableProperty SelectedDateProperty = BindableProperty.Create(
 			"SelectedDate",
-			typeof(DateTime),
+			typeof(DateTime?),
 			typeof(DateTime),
 			null,
 			BindingMode.TwoWay,
@@ -192,7 +192,7 @@ namespace CyviMex.Sample.Controls
 		{
 			get
 			{
-				return (DateTime)GetValue(SelectedDateProperty);
+				return (DateTime?)GetValue(SelectedDateProperty);
 			}
 			set
 			{
@@ -293,7 +293,7 @@ namespace CyviMex.Sample.Controls
 
 		/// <summary>
 		/// Builds a date from the three parts and stores it. If the combination is not a real date,
-		/// the parts go back to the last SelectedDate.
+		/// the parts go back to the last SelectedDate, if there is one.
 		/// </summary>
 		private void TrySetSelectedDate()
 		{
