@@ -89,12 +89,17 @@ namespace CyviMex.Tests
             Assert.Equal(new[] { 'R', 'B', 'G', 'G', 'B' },
                 new[] { At(merged, 10, 10), At(merged, 35, 35), At(merged, 45, 35), At(merged, 54, 44), At(merged, 55, 44) });
 
-            // The code scales the whole picture into (-x, -y, width + x, height + y): offset 10 puts the halves' border at 25.
-            var halves = Png(100, 80, SKColors.Red, c => c.DrawRect(50, 0, 50, 80, new SKPaint { Color = SKColors.Blue }));
-            var cropped = images.CropImage(halves, 10, 0, 50, 40);
+            // Red left half, blue right half, a lime band on the top 10 rows: the crop at (10, 5) is cut out unscaled.
+            var halves = Png(100, 80, SKColors.Red, c =>
+            {
+                c.DrawRect(50, 0, 50, 80, new SKPaint { Color = SKColors.Blue });
+                c.DrawRect(0, 0, 100, 10, new SKPaint { Color = SKColors.Lime });
+            });
+            var cropped = images.CropImage(halves, 10, 5, 50, 40);
             size = images.GetImageSize(cropped);
             Assert.Equal((50.0, 40.0), (size.Width, size.Height));
-            Assert.Equal(new[] { 'R', 'B', 'B' }, new[] { At(cropped, 23, 20), At(cropped, 27, 20), At(cropped, 45, 39) });
+            Assert.Equal(new[] { 'G', 'R', 'R', 'B', 'B' },
+                new[] { At(cropped, 20, 4), At(cropped, 20, 5), At(cropped, 39, 20), At(cropped, 40, 20), At(cropped, 49, 39) });
 
             var resized = images.ResizeImage(red, 30, 20);
             Assert.Equal(new byte[] { 0xFF, 0xD8 }, resized[..2]);

@@ -127,8 +127,11 @@ namespace Android.Gms.Wallet
 
     public static class AutoResolveHelper
     {
+        /// <summary>The sheet is started for a result on the activity, which (a FragmentActivity) takes only 16-bit request codes.</summary>
         public static void ResolveTask(Tasks.Task task, Activity activity, int requestCode)
         {
+            if ((requestCode & 0xffff0000) != 0)
+                throw new System.ArgumentException("Can only use lower 16 bits for requestCode");
             if (!activity.IsDestroyed)
                 activity.OnActivityResult(requestCode, task.Outcome, task.Data);
         }

@@ -38,7 +38,10 @@ namespace CyviMex.Droid
         /// </summary>
         private PaymentsClient paymentsClient;
 
-        private const int LOAD_PAYMENT_DATA_REQUEST_CODE = 12345678;
+        /// <summary>
+        /// An activity's request codes must fit in the lower 16 bits.
+        /// </summary>
+        private const int LOAD_PAYMENT_DATA_REQUEST_CODE = 991;
 
         /// <summary>
         /// Set from the latest PayViaGooglePay message. CreateClient and CreatePaymentDataRequest

@@ -30,7 +30,7 @@ namespace Meltemex.Droid.Helper
 
                 // The decoded bitmap is immutable, and a Canvas needs a mutable one, so it draws
                 // on a mutable ARGB copy.
-                Bitmap targetImage = bgImage.Copy(Bitmap.Config.Argb8888, true);
+                using (Bitmap targetImage = bgImage.Copy(Bitmap.Config.Argb8888, true))
                 using (Canvas canvas = new Canvas(targetImage))
                 {
                     canvas.DrawARGB(0, 0, 0, 0);
@@ -54,7 +54,7 @@ namespace Meltemex.Droid.Helper
                 // clipped equally on both sides.
                 int x = (image.Width - watermarkImage.Width) / 2;
                 int y = 0;
-                Bitmap targetImage = image.Copy(Bitmap.Config.Argb8888, true);
+                using (Bitmap targetImage = image.Copy(Bitmap.Config.Argb8888, true))
                 using (Canvas canvas = new Canvas(targetImage))
                 {
                     canvas.DrawARGB(0, 0, 0, 0);
@@ -72,7 +72,7 @@ namespace Meltemex.Droid.Helper
         {
             using (Bitmap originalImage = BitmapFactory.DecodeByteArray(imgByteArray, 0, imgByteArray.Length))
             {
-                RectF rectF = new RectF((float)start_x, (float)start_y, (float)(width + start_x), (float)(height + start_y));
+                RectF rectF = new RectF((float)start_x, (float)start_y, (float)(originalImage.Width - start_x), (float)(originalImage.Height - start_y));
                 if (start_x != 0)
                     rectF.Left *= -1.0f;
 
