@@ -1,7 +1,6 @@
-// Stands in for Android's activity manager: starts the app and an activity, and hands Back and activity results to it.
+// Stands in for Android's activity manager: starts the app and an activity, and hands Back to it.
 using System;
 using System.Linq;
-using Android.Content;
 using Android.Runtime;
 
 namespace Android.App
@@ -25,8 +24,6 @@ namespace Android.App
         }
 
         public static void Back() => Current.OnBackPressed();
-
-        public static void DeliverResult(int requestCode, Result resultCode, Intent data) => Current.OnActivityResult(requestCode, resultCode, data);
 
         private static void Close()
         {
