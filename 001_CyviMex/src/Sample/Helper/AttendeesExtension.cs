@@ -8,19 +8,19 @@ namespace CyviMex.Sample.Helper
         /// <summary>
         /// Items are changed in place; the returned list is new but holds the same objects.
         /// </summary>
-        public static List<Attendee> AddExtraInfo(this List<Attendee> rsvps)
+        public static List<Attendee> AddExtraInfo(this List<Attendee> attendees)
         {
             var output = new List<Attendee>();
 
-            foreach (var rsvp in rsvps)
+            foreach (var attendee in attendees)
             {
                 // Empty or null avatars and inline PNG data URIs are replaced by the "noavatar"
                 // placeholder.
-                if (string.IsNullOrEmpty(rsvp.Avatar) || (rsvp.Avatar != null && rsvp.Avatar.Contains("data:image/png")))
+                if (string.IsNullOrEmpty(attendee.Avatar) || (attendee.Avatar != null && attendee.Avatar.Contains("data:image/png")))
                 {
-                    rsvp.Avatar = "noavatar";
+                    attendee.Avatar = "noavatar";
                 }
-                output.Add(rsvp);
+                output.Add(attendee);
             }
 
             return output;

@@ -1,6 +1,6 @@
-using CyviMex.Sample.Model;
 using System;
 using System.Collections.Generic;
+using CyviMex.Sample.Model;
 
 namespace CyviMex.Sample.Helper
 {
@@ -9,24 +9,25 @@ namespace CyviMex.Sample.Helper
 
         #region Method
         /// <summary>
-        /// Each RSVP is changed in place; the returned list is new but holds the same objects.
+        /// Each comment is modified in place and the new list references the same objects, in the
+        /// same order.
         /// </summary>
-        public static List<RSVP> AddExtraInfo(this List<RSVP> rsvps)
+        public static List<PostComment> AddExtraInfo(this List<PostComment> postComments)
         {
-            List<RSVP> outputList = new List<RSVP>();
+            List<PostComment> outputList = new List<PostComment>();
 
 
-            foreach (var rsvp in rsvps)
+            foreach (var postComment in postComments)
             {
-                // Empty or null avatars, and avatars that are inline PNG data URIs, become the
-                // "noavatar" placeholder.
-                if (string.IsNullOrEmpty(rsvp.Avatar) || (rsvp.Avatar!=null && rsvp.Avatar.Contains("data:image/png")))
-                {
-                    rsvp.Avatar = "noavatar";
-                }
-               
+                    // A null, empty or inline PNG data URI avatar is replaced with the "noavatar"
+                    // placeholder.
+                    if (string.IsNullOrEmpty(postComment.Avatar) || (postComment.Avatar!=null && postComment.Avatar.Contains("data:image/png")))
+                        {
+                            postComment.Avatar = "noavatar";
+                    }
+                    
 
-                outputList.Add(rsvp);
+                outputList.Add(postComment);
             }
 
             return outputList;

@@ -1,6 +1,6 @@
+using CyviMex.Sample.Model;
 using System;
 using System.Collections.Generic;
-using CyviMex.Sample.Model;
 
 namespace CyviMex.Sample.Helper
 {
@@ -9,25 +9,24 @@ namespace CyviMex.Sample.Helper
 
         #region Method
         /// <summary>
-        /// Each comment is modified in place and the new list references the same objects, in the
-        /// same order.
+        /// Each RSVP is changed in place; the returned list is new but holds the same objects.
         /// </summary>
-        public static List<PostComment> AddExtraInfo(this List<PostComment> postComments)
+        public static List<RSVP> AddExtraInfo(this List<RSVP> rsvps)
         {
-            List<PostComment> outputList = new List<PostComment>();
+            List<RSVP> outputList = new List<RSVP>();
 
 
-            foreach (var postComment in postComments)
+            foreach (var rsvp in rsvps)
             {
-                    // A null, empty or inline PNG data URI avatar is replaced with the "noavatar"
-                    // placeholder.
-                    if (string.IsNullOrEmpty(postComment.Avatar) || (postComment.Avatar!=null && postComment.Avatar.Contains("data:image/png")))
-                        {
-                            postComment.Avatar = "noavatar";
-                    }
-                    
+                // Empty or null avatars, and avatars that are inline PNG data URIs, become the
+                // "noavatar" placeholder.
+                if (string.IsNullOrEmpty(rsvp.Avatar) || (rsvp.Avatar!=null && rsvp.Avatar.Contains("data:image/png")))
+                {
+                    rsvp.Avatar = "noavatar";
+                }
+               
 
-                outputList.Add(postComment);
+                outputList.Add(rsvp);
             }
 
             return outputList;
