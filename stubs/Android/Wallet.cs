@@ -78,6 +78,13 @@ namespace Android.Gms.Wallet
         public const int PaymentMethodTokenizedCard = 2;
         public const int TotalPriceStatusFinal = 3;
         public const int PaymentMethodTokenizationTypePaymentGateway = 1;
+        public const int CardNetworkAmex = 1;
+        public const int CardNetworkDiscover = 2;
+        public const int CardNetworkJcb = 3;
+        public const int CardNetworkMastercard = 4;
+        public const int CardNetworkVisa = 5;
+        public const int CardNetworkInterac = 6;
+        public const int CardNetworkOther = 1000;
     }
 
     public static class WalletClass

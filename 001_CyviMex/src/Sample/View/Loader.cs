@@ -76,9 +76,8 @@ namespace CyviMex.Sample.View
 
         async void Button_Clicked(object sender, EventArgs e)
         {
-            DateTime max = DateTime.MinValue;
             // DateTime.MinValue counts as no date picked.
-            if (_viewModel.SelectedDate == null || _viewModel.SelectedDate == max)
+            if (_viewModel.SelectedDate == null || _viewModel.SelectedDate == DateTime.MinValue)
             {
                 await DisplayAlert("Validation", "Select a valid Date Of Birth", "ok");
                 return;

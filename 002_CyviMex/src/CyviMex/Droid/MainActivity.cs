@@ -69,8 +69,7 @@ namespace CyviMex.Droid
 
             Plugin.LocalNotifications.LocalNotificationsImplementation.NotificationIconId = Resource.Drawable.manchett_white_turquoise;
 
-            App myapp = new App();
-            LoadApplication(myapp);
+            LoadApplication(new App());
 
             #region "GooglePay"
 
@@ -167,7 +166,7 @@ namespace CyviMex.Droid
                 // For example, an unobserved task failure logs the time, then "Error: Unhandled
                 // Exception", then "TaskSchedulerOnUnobservedTaskException", then each inner
                 // message on its own line.
-                var errorMessage = string.Format("Time: {0}\r\nError: Unhandled Exception\r\n{1}", DateTime.Now, exception.Message.ToString());
+                var errorMessage = string.Format("Time: {0}\r\nError: Unhandled Exception\r\n{1}", DateTime.Now, exception.Message);
                 for (var ex = exception.InnerException; ex != null; ex = ex.InnerException)
                 {
                     errorMessage = errorMessage + "\r\n" + ex.Message;
@@ -284,14 +283,14 @@ namespace CyviMex.Droid
         {
             // Price status final means the sheet shows the exact charge. The currency is always
             // USD.
-            var task_info = TransactionInfo.NewBuilder()
-              .SetTotalPriceStatus((int)WalletConstants.TotalPriceStatusFinal)
+            var transactionInfo = TransactionInfo.NewBuilder()
+              .SetTotalPriceStatus(WalletConstants.TotalPriceStatusFinal)
               .SetTotalPrice(paymentInfo.Amount)
               .SetCurrencyCode("USD")
               .Build();
 
             var request = PaymentDataRequest.NewBuilder()
-              .SetTransactionInfo(task_info)
+              .SetTransactionInfo(transactionInfo)
               .AddAllowedPaymentMethod(WalletConstants.PaymentMethodCard)
               .AddAllowedPaymentMethod(WalletConstants.PaymentMethodTokenizedCard);
 
@@ -300,13 +299,13 @@ namespace CyviMex.Droid
             var allowedCardNetworks = new List<Java.Lang.Integer>();
             // Each network id is boxed into a Java Integer, as the Java list requires. The values
             // reach Google Pay unchanged.
-            allowedCardNetworks.Add((Java.Lang.Integer)(Java.Lang.Object)1);
-            allowedCardNetworks.Add((Java.Lang.Integer)(Java.Lang.Object)2);
-            allowedCardNetworks.Add((Java.Lang.Integer)(Java.Lang.Object)5);
-            allowedCardNetworks.Add((Java.Lang.Integer)(Java.Lang.Object)4);
-            allowedCardNetworks.Add((Java.Lang.Integer)(Java.Lang.Object)6);
-            allowedCardNetworks.Add((Java.Lang.Integer)(Java.Lang.Object)3);
-            allowedCardNetworks.Add((Java.Lang.Integer)(Java.Lang.Object)1000);
+            allowedCardNetworks.Add((Java.Lang.Integer)WalletConstants.CardNetworkAmex);
+            allowedCardNetworks.Add((Java.Lang.Integer)WalletConstants.CardNetworkDiscover);
+            allowedCardNetworks.Add((Java.Lang.Integer)WalletConstants.CardNetworkVisa);
+            allowedCardNetworks.Add((Java.Lang.Integer)WalletConstants.CardNetworkMastercard);
+            allowedCardNetworks.Add((Java.Lang.Integer)WalletConstants.CardNetworkInterac);
+            allowedCardNetworks.Add((Java.Lang.Integer)WalletConstants.CardNetworkJcb);
+            allowedCardNetworks.Add((Java.Lang.Integer)WalletConstants.CardNetworkOther);
 
             request.SetCardRequirements(cardRequirements.AddAllowedCardNetworks(allowedCardNetworks).Build());
 

@@ -39,7 +39,7 @@ namespace CyviMex.Droid.Renderers
                     // underline.
                     GradientDrawable gd = new GradientDrawable();
                     gd.SetColor((int)Android.Graphics.Color.Transparent);
-                    Control.Background = (Drawable)gd;
+                    Control.Background = gd;
                     // Turns off suggestions, and the hint shows white.
                     Control.SetRawInputType(InputTypes.TextFlagNoSuggestions);
 					Control.SetHintTextColor(ColorStateList.ValueOf(Android.Graphics.Color.White));

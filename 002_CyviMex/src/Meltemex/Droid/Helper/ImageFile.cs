@@ -72,7 +72,7 @@ namespace Meltemex.Droid.Helper
         {
             using (Bitmap originalImage = BitmapFactory.DecodeByteArray(imgByteArray, 0, imgByteArray.Length))
             {
-                RectF rectF = new RectF((float)start_x, (float)start_y, (float)(originalImage.Width - start_x), (float)(originalImage.Height - start_y));
+                RectF rectF = new RectF(start_x, start_y, originalImage.Width - start_x, originalImage.Height - start_y);
                 if (start_x != 0)
                     rectF.Left *= -1.0f;
 
