@@ -7,7 +7,7 @@ namespace CyviMex
     {
         public App()
         {
-            // The Font Awesome glyphs of FontAwsome are drawn with this family.
+            // The glyphs of FontAwesome are drawn with this family.
             Resources["FontAwesomeSolid"] = "FontAwesome5Solid.otf#Font Awesome 5 Free Solid";
 
             MainPage = new Loader();
