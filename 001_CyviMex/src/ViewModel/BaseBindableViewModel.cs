@@ -37,8 +37,7 @@ namespace CyviMex.ViewModel
 
         private void UpdateDatabase(MLToolkit.Forms.SwipeCardView.Core.SwipedCardEventArgs eventArgs)
         {
-            var sample = new Sample.Services.UsersMock();
-            sample.InsertSwipeOption(eventArgs.Direction, eventArgs.Id);
+            new Sample.Services.UsersMock().InsertSwipeOption(eventArgs.Direction, eventArgs.Id);
         }
 
         public ICommand cmdBackClick => new Command(() => { GoBack?.Invoke(); });

@@ -24,8 +24,7 @@ namespace CyviMex.Sample.ViewModel
         /// </summary>
         private void OnUpdateDatabase(SwipedCardEventArgs eventArgs)
         {
-            var userMock = new UsersMock();
-            userMock.InsertSwipeOption(eventArgs.Direction, eventArgs.Id);
+            new UsersMock().InsertSwipeOption(eventArgs.Direction, eventArgs.Id);
         }
 
         public Func<Task<bool>> GoBack { get; set; }

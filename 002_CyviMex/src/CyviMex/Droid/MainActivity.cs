@@ -205,11 +205,10 @@ namespace CyviMex.Droid
                 {
                     case Result.Ok:
                         PaymentData paymentData = PaymentData.GetFromIntent(data);
+                        responsefromPayment.Status = "Ok";
                         // The gateway payment token is what is returned to the shared app in
                         // TxnId.
-                        string token = paymentData.PaymentMethodToken.Token;
-                        responsefromPayment.Status = "Ok";
-                        responsefromPayment.TxnId = token;
+                        responsefromPayment.TxnId = paymentData.PaymentMethodToken.Token;
                         break;
                     case Result.Canceled:
                         responsefromPayment.Status = "Cancelled";
@@ -217,9 +216,8 @@ namespace CyviMex.Droid
                     // AutoResolveHelper reports an error with result code 1, which is
                     // Result.FirstUser.
                     case Result.FirstUser:
-                        var status = AutoResolveHelper.GetStatusFromIntent(data);
                         responsefromPayment.Status = "Error";
-                        responsefromPayment.ErrorMessage = status.StatusMessage;
+                        responsefromPayment.ErrorMessage = AutoResolveHelper.GetStatusFromIntent(data).StatusMessage;
                         break;
                 }
                 // A reply is sent for every result with this request code, including cancel and
@@ -244,12 +242,12 @@ namespace CyviMex.Droid
                 .AddAllowedPaymentMethod(WalletConstants.PaymentMethodTokenizedCard)
                 .Build();
 
-            bool result = (bool)await paymentsClient.IsReadyToPayAsync(request);
+            await paymentsClient.IsReadyToPayAsync(request);
         }
 
         public void OnComplete(Android.Gms.Tasks.Task task)
         {
-            var result = (bool)task.GetResult(Java.Lang.Class.FromType(typeof(ApiException)));
+            task.GetResult(Java.Lang.Class.FromType(typeof(ApiException)));
         }
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
