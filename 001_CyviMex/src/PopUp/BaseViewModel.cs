@@ -25,7 +25,7 @@ namespace CyviMex.PopUp
 
         public DelegateCommand cmdOpenMenu { get; set; }
         public DelegateCommand cmdClosePopup { get; set; }
-        public DelegateCommand cmbClienteClick { get; set; }
+        public DelegateCommand cmdClienteClick { get; set; }
 
         #endregion
 
@@ -165,7 +165,7 @@ namespace CyviMex.PopUp
         {
             this.cmdOpenMenu = new DelegateCommand(ExecuteOpenMenu);
             this.cmdClosePopup = new DelegateCommand(ExecuteClosePopup);
-            this.cmbClienteClick = new DelegateCommand(ExecuteClienteClick);
+            this.cmdClienteClick = new DelegateCommand(ExecuteClienteClick);
             // iOS pages get 15 units of top margin and other platforms get none, for any layout
             // bound to MarginTop.
             if (Helper.Utility.IsIOS())
