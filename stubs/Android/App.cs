@@ -114,8 +114,6 @@ namespace Java.Lang
         internal Object(object value) => Value = value;
 
         public static implicit operator Object(int value) => new Integer(value);
-
-        public static explicit operator bool(Object value) => (bool)value.Value;
     }
 
     public sealed class Integer : Object
